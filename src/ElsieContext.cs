@@ -50,7 +50,7 @@ namespace DeviceUpdater
         internal static extern Boolean DevExist(String vid,String pid);
 
 
-        [DllImport("DeviceDll.dll", CharSet = CharSet.Ansi)]
+        [DllImport("DeviceDLL.dll", CharSet = CharSet.Ansi)]
         internal static extern void SetDeviceAndFirmwareInfo(string strVID,string strPID,string strBLVID,string strBLPID, string strVer, string strDeviceName, string strFirmwareFile, float fFirmwareVersion, float fProtocolVersion);
 
 
@@ -168,9 +168,9 @@ namespace DeviceUpdater
         //Device product name may not include device PID
         if (iPoint == -1 && strdevpidarray.Length > 1)
         {
-            // On this branch nothing below runs, so Common.updateInfo, bootloader and
-            // deviceUpdater stay unset.
+            // Nothing can be set up without the product name, so the program ends here.
             MessageBox.Show("Product Name information wrong!");
+            Environment.Exit(1);
 
         }
         else

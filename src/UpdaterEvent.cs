@@ -1,3 +1,5 @@
+using System;
+
 namespace DeviceUpdater
 {
     //The updater states
@@ -29,5 +31,21 @@ namespace DeviceUpdater
         EVENT_PROGRAMFW_START,
         EVENT_VERIFYFW_START,
         EVENT_UPDATE_END
+    }
+
+    //An updater event raised through the state handler
+    public class UpdaterEvent : EventArgs
+    {
+        private eEvent evt;
+
+        public UpdaterEvent(eEvent e)
+        {
+            evt = e;
+        }
+
+        public eEvent Get()
+        {
+            return evt;
+        }
     }
 }
