@@ -55,8 +55,13 @@ namespace DeviceUpdater.Tests
             listener.AddDevice(controller);
             listener.AddDevice(bootloader);
             var seen = new System.Collections.Generic.List<string>();
-            listener.RaiseDeviceEvent += (s, e) => seen.Add(e.GetVidPid().GetPID() + (e.IsConnected() ? "+" : "-"));
             Message change = Message.Create(IntPtr.Zero, 0x0219, IntPtr.Zero, IntPtr.Zero);
+            // A handler that pumps messages re-enters the check, which must not raise it again.
+            listener.RaiseDeviceEvent += (s, e) =>
+            {
+                seen.Add(e.GetVidPid().GetPID() + (e.IsConnected() ? "+" : "-"));
+                listener.Process(ref change);
+            };
 
             listener.Start(IntPtr.Zero);
             listener.Process(ref change);

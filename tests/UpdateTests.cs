@@ -120,5 +120,30 @@ namespace DeviceUpdater.Tests
                 Controller.Dispose(context);
             }
         }
+        [Fact]
+        public void ImageFromHexFillsGapsWithErasedBytesAndNeedsData()
+        {
+            string home = Controller.Plug("bootloader");
+            var context = new appContextWildcat();
+            try
+            {
+                var bootloader = Controller.Field<Bootloader.BL_Base>(context, "bootloader");
+                File.WriteAllLines(Path.Combine(home, "firmware.hex"), new[] {
+                    ":020000040000FA", ":0400000001020304F2", ":02021000AA55ED", ":00000001FF" });
+                Assert.True(bootloader.Update());
+                byte[] flash = File.ReadAllBytes(Path.Combine(home, "flash.bin"));
+                Assert.Equal(new byte[] { 1, 2, 3, 4, 0xFF }, flash.Take(5));
+                Assert.Equal(new byte[] { 0xFF, 0xAA, 0x55 }, flash.Skip(0x20F).Take(3));
+
+                File.WriteAllLines(Path.Combine(home, "firmware.hex"), new[] { ":00000001FF" });
+                File.WriteAllText(Path.Combine(home, "mode"), "bootloader");
+                Assert.False(bootloader.Update());
+                Assert.Equal(eState.STATE_FAILED, State(context));
+            }
+            finally
+            {
+                Controller.Dispose(context);
+            }
+        }
     }
 }
