@@ -54,7 +54,7 @@ namespace DeviceUpdater
 
         public void AddDevice(Common.VidPid vidPid)
         {
-            devices.Add(new Watched { vidPid = vidPid, present = IsPresent(vidPid) });
+            devices.Add(new Watched { vidPid = vidPid });
         }
 
         public void RemoveAll()
