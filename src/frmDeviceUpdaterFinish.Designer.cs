@@ -81,6 +81,8 @@ namespace DeviceUpdater
             this.Name = "frmDeviceUpdaterFinish";
             this.TransparencyKey = System.Drawing.Color.DeepPink;
             this.Load += new System.EventHandler(this.frmDeviceUpdaterFinish_Load);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.frmDeviceUpdaterFinish_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.frmDeviceUpdaterFinish_MouseMove);
             this.ResumeLayout(false);
         }
     }

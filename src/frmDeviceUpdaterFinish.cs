@@ -29,6 +29,7 @@ namespace DeviceUpdater
             Graphics graphics = Graphics.FromHwnd(Handle);
             Size screenSize = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
             Size newSize = CustomShapedFormRegion.BitmapToRegion.GetNewSize((int)graphics.DpiX);
+            graphics.Dispose();
 
             Bitmap ShapedMainBitmap = new Bitmap(BackgroundImage, newSize);
 
@@ -37,6 +38,7 @@ namespace DeviceUpdater
             Height = ShapedMainBitmap.Height;
                          
              Region = CustomShapedFormRegion.BitmapToRegion.getRegionFast(ShapedMainBitmap, System.Drawing.Color.White, 100);
+             ShapedMainBitmap.Dispose();
          
         }
 

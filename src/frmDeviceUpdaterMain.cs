@@ -46,6 +46,7 @@ namespace DeviceUpdater
              Graphics graphics = Graphics.FromHwnd(Handle);
              Size screenSize = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
              Size newSize = CustomShapedFormRegion.BitmapToRegion.GetNewSize((int)graphics.DpiX);
+             graphics.Dispose();
 
              Bitmap ShapedMainBitmap = new Bitmap(BackgroundImage, newSize);
 
@@ -56,6 +57,7 @@ namespace DeviceUpdater
              Height = ShapedMainBitmap.Height;
                          
              Region = CustomShapedFormRegion.BitmapToRegion.getRegionFast(ShapedMainBitmap, System.Drawing.Color.White, 100);
+             ShapedMainBitmap.Dispose();
          
 
 
@@ -234,8 +236,7 @@ namespace DeviceUpdater
         {
             // add event handler for the form
             stateHandler.RaiseUpdaterEvent += HandleUpdaterEvent;
-            // These subscriptions are made in Load. The updater and progress handlers are removed
-            // again in FormClosing.
+            // These subscriptions are made in Load and removed again in FormClosing.
             stateHandler.RaiseProgressEvent += HandleProgressEvent;
             stateHandler.RaiseStateEvent += HandleStateEvent;
 
@@ -272,6 +273,7 @@ namespace DeviceUpdater
             deviceListener.Stop(Handle);
             stateHandler.RaiseUpdaterEvent -= HandleUpdaterEvent;
             stateHandler.RaiseProgressEvent -= HandleProgressEvent;
+            stateHandler.RaiseStateEvent -= HandleStateEvent;
         }
 
         private void frmDeviceUpdaterMain_Paint(object sender, PaintEventArgs e)

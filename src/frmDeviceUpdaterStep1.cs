@@ -20,6 +20,7 @@ namespace DeviceUpdater
             // currentSize is computed from the primary screen but never read.
             System.Drawing.Size currentSize = new System.Drawing.Size(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
             System.Drawing.Size WantedSize = BitmapToRegion.GetNewSize((int)g.DpiX);
+            g.Dispose();
 
             // The background is rescaled to the DPI-dependent size before the region is built, so
             // the form's size and its clipped outline both come from the same bitmap.
@@ -33,6 +34,7 @@ namespace DeviceUpdater
             // Pixels that match white within the tolerance of 100 are left out of the region,
             // which gives the window its shaped outline.
             Region = BitmapToRegion.getRegionFast(bmp, System.Drawing.Color.White, 100);
+            bmp.Dispose();
         }
         private System.Windows.Forms.Button Button1;
         private System.Windows.Forms.Button ButtonClose;
@@ -190,6 +192,8 @@ namespace DeviceUpdater
             this.Name = "frmDeviceUpdaterStep1";
             this.TransparencyKey = System.Drawing.Color.DeepPink;
             this.Load += new System.EventHandler(this.frmDeviceUpdaterStep1_Load);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.frmDeviceUpdaterStep1_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.frmDeviceUpdaterStep1_MouseMove);
             this.ResumeLayout(false);
 
         }
