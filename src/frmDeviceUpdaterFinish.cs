@@ -27,7 +27,6 @@ namespace DeviceUpdater
 
             // create bit mapped screen using.
             Graphics graphics = Graphics.FromHwnd(Handle);
-            Size screenSize = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
             Size newSize = CustomShapedFormRegion.BitmapToRegion.GetNewSize((int)graphics.DpiX);
             graphics.Dispose();
 

@@ -44,7 +44,6 @@ namespace DeviceUpdater
              // Reading Handle creates the window handle if it does not exist yet, so the DPI can
              // be read before the form is shown.
              Graphics graphics = Graphics.FromHwnd(Handle);
-             Size screenSize = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
              Size newSize = CustomShapedFormRegion.BitmapToRegion.GetNewSize((int)graphics.DpiX);
              graphics.Dispose();
 

@@ -17,8 +17,6 @@ namespace DeviceUpdater
             // The DPI of this window's device context decides the target size, so the handle has
             // to exist here, after InitializeComponent has set the background image.
             Graphics g = Graphics.FromHwnd(this.Handle);
-            // currentSize is computed from the primary screen but never read.
-            System.Drawing.Size currentSize = new System.Drawing.Size(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
             System.Drawing.Size WantedSize = BitmapToRegion.GetNewSize((int)g.DpiX);
             g.Dispose();
 
