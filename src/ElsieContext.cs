@@ -278,8 +278,7 @@ namespace DeviceUpdater
     // set theme
     protected virtual Theme SetTheme()
     { 
-        Theme x = new Theme();
-        return x; 
+        return new Theme();
     
     }
     /// <summary>
