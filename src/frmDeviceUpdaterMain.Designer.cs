@@ -107,7 +107,7 @@ namespace DeviceUpdater
             this.ButtonCLOSEBTN.ForeColor = System.Drawing.Color.Silver;
             this.ButtonCLOSEBTN.Name = "ButtonCLOSEBTN";
             this.ButtonCLOSEBTN.UseVisualStyleBackColor = false;
-            this.ButtonCLOSEBTN.Click += new System.EventHandler(this.ButtonNext_Click);
+            this.ButtonCLOSEBTN.Click += new System.EventHandler(this.ButtonCLOSEBTN_Click);
             // 
             // lblDeviceInfo
             // 

@@ -130,9 +130,9 @@ namespace DeviceUpdater
             Logger.getInstance().writeLog("ButtonUpdate() start", (int)eLogLevel.LOG_MESSAGE);
         }
 
-        private void ButtonNext_Click(object sender, EventArgs e)
+        private void ButtonCLOSEBTN_Click(object sender, EventArgs e)
         {
-            // This handler is wired to ButtonCLOSEBTN, which only the failure states show.
+            // ButtonCLOSEBTN is shown only by the failure states.
             // IsExiting is set before Close so the context's OnFormClosed ends the thread instead
             // of showing the finish form.
             Common.IsExiting = true;
